@@ -25,6 +25,7 @@ public class ConfigDataManager
 	{
 		listParamsInt = new List<GameParameter<int> >();
 		listParamsFloat = new List<GameParameter<float> >();
+		listParamsString = new List<GameParameter<string> >();
 
 
 		listParamsInt.Add( new GameParameter<int>("TimeBeginOffset", 0));	// seconds, begin bonus have offset

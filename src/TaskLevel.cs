@@ -32,7 +32,7 @@ public class TaskLevel : MonoBehaviour {
 
 		if (levelData.type == GameType.balance && newTaskPanel != null) { //balance
 			Sprite spriteMission = null;
-			if (levelData.mode == PowerMode.easy) { //sun
+			if (levelData.mode == GameLimit.TimeLimit) { //sun
 				spriteMission = CommonFunctional.GetSpriteMission(MissionType.sunDial);
 			}
 			
