@@ -93,13 +93,17 @@ public class PlayTests
 	}
 
 	[Fact]
-	public void ASwapWithoutALineGoesBackAndCostsNothing()
+	public void ADraggedSwapWithoutALineGoesBackAndCostsNothing()
 	{
 		Scene.New();
 		GamePlay game = Scene.Level(92);
 		Item green = Scene.Stone(0, 1);
 
-		Scene.Tap(0, 2, 0, 1);
+		Scene.Tap(0, 1);
+		Input.mousePosition = Camera.main.WorldToScreenPoint(new Vector3(1.8f, 0.1f));
+		green.gameObject.GetComponent<MoveItem>().OnDrag();
+		Assert.Same(green, Scene.Stone(0, 2));
+		Scene.Settle();
 
 		Assert.Same(green, Scene.Stone(0, 1));
 		Assert.Equal(new Vector3(1f, 0f, 0f), green.gameObject.transform.localPosition);
