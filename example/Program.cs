@@ -2,6 +2,7 @@
 // taps the map point of the level named on the command line (default 1), makes the game scene and
 // prints the board; then each input line "ROW COL" taps that stone. At the end of input the game saves.
 using System;
+using System.IO;
 using UnityEngine;
 
 static class Program
@@ -10,6 +11,8 @@ static class Program
 	{
 		int level = args.Length > 0 ? int.Parse(args[0]) : 1;
 
+		bool saved = File.Exists(Path.Combine(Application.persistentDataPath, "playerInfo.dat"));
+		Console.WriteLine(saved ? "Saved player data found" : "No saved player data: a new player");
 		GameObject mainCamera = new GameObject("Main Camera");
 		mainCamera.tag = "MainCamera";
 		mainCamera.AddComponent<Camera>();

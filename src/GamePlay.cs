@@ -36,7 +36,7 @@ public class GamePlay : MonoBehaviour
 		levelData = new LevelData();
 		levelData.LoadDataFromLocal(currentLevel, false);
 
-		new Map(gameObject, levelData);
+		Map.Instance = new Map(gameObject, levelData);
 
 		redLinesList = new List<RedLine>(FindObjectsOfType<RedLine>());
 		foreach (RedLine redLine in redLinesList)

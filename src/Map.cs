@@ -21,7 +21,6 @@ public class Map
 
 	public Map(GameObject boardObject, LevelData levelData)
 	{
-		Instance = this;
 		board = boardObject;
 		squares = new Square[maxRow * maxCol];
 

@@ -18,7 +18,7 @@ public class MapTests
 
 	static SpriteRenderer Icon(MapLevel point, string name)
 	{
-		foreach (SpriteRenderer icon in point.GetComponentsInChildren<SpriteRenderer>())
+		foreach (SpriteRenderer icon in point.gameObject.GetComponentsInChildren<SpriteRenderer>())
 			if (icon.name == name) return icon;
 		return null;
 	}
@@ -180,29 +180,29 @@ public class MapTests
 	{
 		Scene.New();
 		TaskWindow balance = new TaskWindow(1);
-		Assert.False(balance.panels[1].activeSelf || balance.panels[2].activeSelf);
+		Assert.False(Scene.Active(balance.panels[1]) || Scene.Active(balance.panels[2]));
 		Assert.Equal("200", balance.amounts[0].text);
 		Assert.Equal("ui_kubok", balance.tasks[0].sprite.name);
 		Assert.Equal("6", balance.amounts[1].text);
 		Assert.Equal("stone_red", balance.tasks[1].sprite.name);
-		Assert.False(balance.tasks[2].gameObject.activeSelf);
-		Assert.False(balance.buyStars.activeSelf);
+		Assert.False(Scene.Active(balance.tasks[2].gameObject));
+		Assert.False(Scene.Active(balance.buyStars));
 
 		Scene.New();
 		TaskWindow picture = new TaskWindow(93);
-		Assert.True(picture.panels[1].activeSelf);
-		Assert.False(picture.panels[0].activeSelf || picture.buyStars.activeSelf);
+		Assert.True(Scene.Active(picture.panels[1]));
+		Assert.False(Scene.Active(picture.panels[0]) || Scene.Active(picture.buyStars));
 
 		Scene.New();
 		MapLevel item = Point("Item", 19);
 		TaskWindow fewStars = new TaskWindow(19);
-		Assert.True(fewStars.panels[2].activeSelf && fewStars.buyStars.activeSelf && fewStars.star.activeSelf);
-		Assert.False(fewStars.play.activeSelf);
+		Assert.True(Scene.Active(fewStars.panels[2]) && Scene.Active(fewStars.buyStars) && Scene.Active(fewStars.star));
+		Assert.False(Scene.Active(fewStars.play));
 		Assert.Equal(45, item.starsAmount);
 
 		for (int i = 1; i <= 19; i++) Scene.Player.listLevels.Add(new LevelStatistic(i, 3, 100));
 		TaskWindow enoughStars = new TaskWindow(19);
-		Assert.True(enoughStars.play.activeSelf);
-		Assert.False(enoughStars.buyStars.activeSelf || enoughStars.star.activeSelf);
+		Assert.True(Scene.Active(enoughStars.play));
+		Assert.False(Scene.Active(enoughStars.buyStars) || Scene.Active(enoughStars.star));
 	}
 }

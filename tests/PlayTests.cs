@@ -38,7 +38,7 @@ public class PlayTests
 		// the win window lights the stars one by one, by the score
 		GameObject window = Scene.Obj("CanvasUIWin");
 		Text scoreInfo = Scene.Ui<Text>("Score", window);
-		scoreInfo.tag = "textMission";
+		scoreInfo.gameObject.tag = "textMission";
 		MissionInfo info = scoreInfo.gameObject.AddComponent<MissionInfo>();
 		info.isMission = false;
 		info.langKeyHeader = "levelScore";

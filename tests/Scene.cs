@@ -84,5 +84,8 @@ static class Scene
 		Settle();
 	}
 
+	// Whether the object itself is active: only active objects are searched.
+	public static bool Active(GameObject go) { return go.GetComponentsInChildren<Transform>().Length > 0; }
+
 	public static bool Requested(string level) { return Application.requestedLevels.Contains(level); }
 }

@@ -139,13 +139,13 @@ public class ShopTests
 			if (itemName == "weapons_hammer1")
 			{
 				Assert.Equal(ToolType.hammer, Scene.Player.activeTools[0].toolType);
-				Assert.False(itemHead.activeSelf);
+				Assert.False(Scene.Active(itemHead));
 				Assert.Equal("weapons_hammer1", image.sprite.name);
 			}
 			else if (itemName != null)
 			{
 				Assert.Empty(Scene.Player.activeTools);
-				Assert.False(toolHead.activeSelf);
+				Assert.False(Scene.Active(toolHead));
 			}
 		}
 	}

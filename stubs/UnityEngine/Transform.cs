@@ -13,7 +13,7 @@ namespace UnityEngine
 
 		public Vector3 localPosition;
 		public Vector3 localScale = Vector3.one;
-		public Vector3 eulerAngles;
+		internal Vector3 eulerAngles;
 
 		public Transform parent { get { return parentTransform; } set { SetParent(value); } }
 
