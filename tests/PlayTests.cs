@@ -7,7 +7,7 @@ using Xunit;
 public class PlayTests
 {
 	[Fact]
-	public void ATappedLineOfFiveLeavesABombAndWinsTheLevel()
+	public void TappedLinesOfFiveAndFourLeaveBombsAndWinTheLevel()
 	{
 		Scene.New();
 		GameObject ui = Scene.Obj("UI");
@@ -21,10 +21,11 @@ public class PlayTests
 		Scene.Tap(0, 2, 1, 2);
 
 		Assert.Equal(ItemType.bomb, Scene.Stone(0, 2).type);
+		Assert.Equal(ItemType.bombrow, Scene.Stone(1, 2).type);
 		Assert.False(red.gameObject);
 		Assert.Equal(0, game.levelData.limitAmount);
 		Assert.Equal(0f, moveLine.GetComponent<RectTransform>().sizeDelta.y);
-		Assert.True(game.curLevelScore >= 50);
+		Assert.True(game.curLevelScore >= 90);
 		Assert.Equal("5/5", redInfo.text);
 		Assert.Equal(GameState.Win, game.currentState);
 		Assert.True(Scene.Requested("LevelWin"));

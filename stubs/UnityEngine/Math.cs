@@ -70,7 +70,8 @@ namespace UnityEngine
 
 	public static class Random
 	{
-		static System.Random generator = new System.Random();
+		// A fixed seed: every run deals the same stones.
+		static System.Random generator = new System.Random(1);
 
 		// The range leaves out max.
 		public static int Range(int min, int max) { return min < max ? generator.Next(min, max) : min; }
