@@ -127,10 +127,15 @@ public class GamePlay : MonoBehaviour
 			selectedItem = null;
 		}
 
+		Exchange(item, other);
+		StartCoroutine(CheckSwap(item, other));
+	}
+
+	void Exchange(Item item, Item other)
+	{
 		Square square = item.staySquare;
 		item.gameObject.GetComponent<ItemObject>().MoveItemStart(other.staySquare);
 		other.gameObject.GetComponent<ItemObject>().MoveItemStart(square);
-		StartCoroutine(CheckSwap(item, other));
 	}
 
 	// Ход без линии возвращается и не тратится
@@ -142,10 +147,9 @@ public class GamePlay : MonoBehaviour
 		}
 
 		bool teachMove = CommonFunctional.GetTeachModeStatus(true);
-		Map.Instance.listMovedItems.Add(item);
-		Map.Instance.listMovedItems.Add(other);
-		foreach (Item moved in Map.Instance.listMovedItems.ToArray())
+		foreach (Item moved in new Item[] { item, other })
 		{
+			Map.Instance.listMovedItems.Add(moved);
 			if (Map.Instance.listBombTypes.Contains(moved.type))
 			{
 				Map.Instance.listMovedBombItems.Add(moved);
@@ -168,9 +172,7 @@ public class GamePlay : MonoBehaviour
 		}
 		else
 		{
-			Square square = item.staySquare;
-			item.gameObject.GetComponent<ItemObject>().MoveItemStart(other.staySquare);
-			other.gameObject.GetComponent<ItemObject>().MoveItemStart(square);
+			Exchange(item, other);
 			while (countDropingItems > 0)
 			{
 				yield return null;
