@@ -14,6 +14,9 @@ public class PlayTests
 		Text redInfo = Scene.Ui<Text>("RedInfo", ui);
 		redInfo.gameObject.AddComponent<MissionInfo>().typeMission = MissionType.red;
 		RedLine moveLine = Scene.Ui<RedLine>("MoveLine", ui);
+		RedLine scoreLine = Scene.Ui<RedLine>("ScoreLine", Scene.Ui<Image>("ScoreBar", null).gameObject, 0f);
+		scoreLine.typeLine = 1;
+		ControlGame.Instance.configDataManager.parameterItemString = new GameParameter<string>("itemNameCode", "weapons_pick1");
 		for (int i = 1; i <= 3; i++) Scene.Obj("Star" + i).AddComponent<Animator>().gameObject.AddComponent<StarObject>().starNumber = i;
 		GamePlay game = Scene.Level(91);
 		Item red = Scene.Stone(1, 2);
@@ -26,6 +29,9 @@ public class PlayTests
 		Assert.Equal(0, game.levelData.limitAmount);
 		Assert.Equal(0f, moveLine.GetComponent<RectTransform>().sizeDelta.y);
 		Assert.True(game.curLevelScore >= 90);
+		Assert.Equal(game.curLevelScore / 10f, scoreLine.GetCurrentSize(), 3);
+		Assert.True(game.listStars.TrueForAll(star => star.GetStarActiveStatus() == (star.starNumber < 3)));
+		Assert.Contains(Object.FindObjectsOfType<Renderer>(), particles => particles.name == "itemParticlesred(Clone)");
 		Assert.Equal("5/5", redInfo.text);
 		Assert.Equal(GameState.Win, game.currentState);
 		Assert.True(Scene.Requested("LevelWin"));
@@ -34,6 +40,7 @@ public class PlayTests
 		Assert.Equal(2, statistic.stars);
 		Assert.Equal(150 + game.curLevelScore / 10, Scene.Player.gold);
 		Assert.Contains(91, Scene.Player.teachLevelsComplete);
+		Assert.Contains("weapons_pick1", Scene.Player.listItems);
 		Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "playerInfo.dat")));
 
 		// the win window lights the stars one by one, by the score
@@ -104,6 +111,7 @@ public class PlayTests
 		Input.mousePosition = Camera.main.WorldToScreenPoint(new Vector3(1.8f, 0.1f));
 		green.gameObject.GetComponent<MoveItem>().OnDrag();
 		Assert.Same(green, Scene.Stone(0, 2));
+		Assert.True(game.isBlockedInput);
 		Scene.Settle();
 
 		Assert.Same(green, Scene.Stone(0, 1));

@@ -87,5 +87,16 @@ static class Scene
 	// Whether the object itself is active: only active objects are searched.
 	public static bool Active(GameObject go) { return go.GetComponentsInChildren<Transform>().Length > 0; }
 
+	// What the action prints, as the plug-in stand-ins tell what they do.
+	public static string Printed(System.Action action)
+	{
+		System.IO.TextWriter console = System.Console.Out;
+		StringWriter output = new StringWriter();
+		System.Console.SetOut(output);
+		try { action(); }
+		finally { System.Console.SetOut(console); }
+		return output.ToString();
+	}
+
 	public static bool Requested(string level) { return Application.requestedLevels.Contains(level); }
 }

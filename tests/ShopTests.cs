@@ -159,7 +159,7 @@ public class ShopTests
 			{ "ButtonX_BuyCharge", "CanvasUIBuyCharge" }, { "ButtonX_PauseDialog", "CanvasUIDialogPause" }, { "ButtonX_TimeLevelDialog", "CanvasUIDialogPause" },
 			{ "ButtonX_NotMatch3Dialog", "CanvasUIDialogNotMatch3" }, { "ButtonX_ComingSoonDialog", "CanvasUIDialogComingSoon" },
 			{ "ButtonX_MindBreakerDialog", "CanvasUIDialogMindBreaker" }, { "ButtonX_RatingDialog", "CanvasUIDialogRatingApp" },
-			{ "ButtonContinue_RatingDialog", "CanvasUIDialogRatingApp" }, { "ButtonX_ConfigDialog", "CanvasUIDialogConfig" },
+			{ "ButtonX_ConfigDialog", "CanvasUIDialogConfig" },
 			{ "ButtonX_CreatedItem", "CanvasUIWinCreatedItem" } };
 		for (int i = 0; i < closes.GetLength(0); i++)
 		{
@@ -168,6 +168,10 @@ public class ShopTests
 			Assert.False(window, closes[i, 0]);
 		}
 
+		GameObject rating = Scene.Obj("CanvasUIDialogRatingApp", "UIWindow");
+		Assert.Contains("Application: open https://play.google.com/store/apps/details", Scene.Printed(Scene.Button("ButtonContinue_RatingDialog", BtnType.quit).Clicked));
+		Assert.False(rating);
+
 		Scene.Button("ButtonStopPlay", BtnType.quit).Clicked();
 		Assert.True(Scene.Requested("DialogPause"));
 		Scene.Button("ButtonConfig", BtnType.config).Clicked();
@@ -175,13 +179,16 @@ public class ShopTests
 		Scene.Button("ButtonPlay", BtnType.play).Clicked();
 		Assert.True(Scene.Requested("levelTask"));
 
+		string ad = "Ads: an advertisement was shown";
+		Object.DontDestroyOnLoad(Scene.Add<AdsCommon>("Ads", "adMobObject"));
 		Scene.Player.gameLevel = "templateGamePole1";
-		Scene.Button("ButtonPlay_Task", BtnType.play).Clicked();
+		Assert.Contains(ad, Scene.Printed(Scene.Button("ButtonPlay_Task", BtnType.play).Clicked));
 		Assert.Equal("templateGamePole1", Application.loadedLevelName);
 
+		Scene.Player.listLevels.Add(new LevelStatistic(1, 3, 300));
 		Scene.Player.mapLevel = "MapLocal2";
 		Scene.Player.numLevel = 20;
-		Scene.Button("ButtonQuit", BtnType.quit).Clicked();
+		Assert.Contains(ad, Scene.Printed(Scene.Button("ButtonQuit", BtnType.quit).Clicked));
 		Assert.Equal("MapLocal2", Application.loadedLevelName);
 		Scene.Player.numLevel = 19;
 		Scene.Button("ButtonQuit", BtnType.quit).Clicked();
