@@ -50,11 +50,12 @@ public class GamePlay : MonoBehaviour
 			star.score = levelData.listStars[star.starNumber - 1];
 		}
 
+		MissionInfo[] infos = FindObjectsOfType<MissionInfo>();
 		foreach (Mission request in levelData.requestMissions)
 		{
 			Mission mission = new Mission(0, request.type);
 			listMissions.Add(mission);
-			foreach (MissionInfo info in FindObjectsOfType<MissionInfo>())
+			foreach (MissionInfo info in infos)
 			{
 				if (info.isMission && info.typeMission == request.type)
 				{

@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine: the application, the player loop, time, input, screen, the log
 // and the attributes. PlayerLoop and the setters marked "stand-in" are for the host only.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 

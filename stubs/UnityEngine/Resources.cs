@@ -30,10 +30,25 @@ namespace UnityEngine
 			return null;
 		}
 
+		// Assets are read once and then served again, as the engine keeps them loaded.
+		static Dictionary<string, Object[]> loaded = new Dictionary<string, Object[]>();
+
 		public static T[] LoadAll<T>(string path) where T : Object, new()
 		{
+			Object[] assets;
+			string key = typeof(T).Name + ":" + path;
+			if (!loaded.TryGetValue(key, out assets))
+			{
+				assets = ReadAll<T>(path);
+				loaded[key] = assets;
+			}
+			return Array.ConvertAll(assets, asset => (T)asset);
+		}
+
+		static Object[] ReadAll<T>(string path) where T : Object, new()
+		{
 			string folder = Path.Combine(Folder, path);
-			List<T> found = new List<T>();
+			List<Object> found = new List<Object>();
 			if (!Directory.Exists(folder)) return found.ToArray();
 			string[] files = Directory.GetFiles(folder, typeof(T) == typeof(AudioClip) ? "*.wav" : "*.png");
 			Array.Sort(files, StringComparer.Ordinal);
