@@ -264,6 +264,7 @@ public class GamePlay : MonoBehaviour
 
 	void BoardSettled()
 	{
+		PrintInfo();
 		if (listMissions.TrueForAll(m => m.completed))
 		{
 			Win();

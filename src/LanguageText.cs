@@ -229,6 +229,26 @@ public class LanguageText
 		dictTranslate.Add(SystemLanguage.English, "VICTORY!");
 		dictTranslate.Add(SystemLanguage.German, "VICTORIA!");
 		langStrings.Add(strKey, dictTranslate);
+
+		//УРОВЕНЬ (перед номером уровня)
+		strKey = "level";
+		dictTranslate = new Dictionary<SystemLanguage, string>();
+		dictTranslate.Add(SystemLanguage.Russian, "УРОВЕНЬ ");
+		dictTranslate.Add(SystemLanguage.English, "LEVEL ");
+		dictTranslate.Add(SystemLanguage.German, "LEVEL ");
+		dictTranslate.Add(SystemLanguage.Spanish, "NIVEL ");
+		dictTranslate.Add(SystemLanguage.French, "NIVEAU ");
+		langStrings.Add(strKey, dictTranslate);
+
+		//ЗАДАНИЕ
+		strKey = "task";
+		dictTranslate = new Dictionary<SystemLanguage, string>();
+		dictTranslate.Add(SystemLanguage.Russian, "ЗАДАНИЕ");
+		dictTranslate.Add(SystemLanguage.English, "TASK");
+		dictTranslate.Add(SystemLanguage.German, "AUFGABE");
+		dictTranslate.Add(SystemLanguage.Spanish, "TAREA");
+		dictTranslate.Add(SystemLanguage.French, "TÂCHE");
+		langStrings.Add(strKey, dictTranslate);
 	}
 
 	//возвращает перевод при переданном id языка и ключе текста

@@ -49,6 +49,7 @@ public class ShopArticleParams : MonoBehaviour
             {
                 valuePrice = sku_price.ToString();
             }
+            storeSKUprice = valuePrice; //кнопка покупки берёт показанную цену
 
             GameObject imagePrice = GameObject.FindGameObjectWithTag("ImagePrice");
             if(imagePrice != null)

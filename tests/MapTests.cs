@@ -158,7 +158,7 @@ public class MapTests
 			for (int type = 0; type < 3; type++)
 			{
 				panels[type] = Scene.Obj("PanelType" + type, "Untagged", window);
-				Scene.Add<UIText>("Title", "Untagged", panels[type]).keyString = "task";
+				Scene.Add<Text>("Title", "Untagged", panels[type]).gameObject.AddComponent<UIText>().keyString = "task";
 			}
 			for (int i = 0; i < 3; i++)
 			{
@@ -181,6 +181,7 @@ public class MapTests
 		Scene.New();
 		TaskWindow balance = new TaskWindow(1);
 		Assert.False(Scene.Active(balance.panels[1]) || Scene.Active(balance.panels[2]));
+		Assert.Equal("TASK", balance.panels[0].GetComponentInChildren<Text>().text);
 		Assert.Equal("200", balance.amounts[0].text);
 		Assert.Equal("ui_kubok", balance.tasks[0].sprite.name);
 		Assert.Equal("6", balance.amounts[1].text);

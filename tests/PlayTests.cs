@@ -86,11 +86,12 @@ public class PlayTests
 		BtnClick buy = Scene.Button("BuyMoves", BtnType.buy_moves, window);
 		ShopArticleParams article = buy.gameObject.AddComponent<ShopArticleParams>();
 		article.storeSKU = "MoveAmount";
-		article.storeSKUprice = "200";
 		article.countGoods = 5;
+		Scene.Frames(1);
+		Scene.Player.gold = 149;
 		buy.Clicked();
 		Assert.True(Scene.Requested("DialogNotGold"));
-		article.storeSKUprice = "100";
+		Scene.Player.gold = 200;
 		buy.Clicked();
 		Assert.Equal(5, game.levelData.limitAmount);
 		Assert.Equal(6, game.levelData.allAmount);
@@ -125,8 +126,14 @@ public class PlayTests
 	public void BombsExplodeWhenSwappedOrTappedAndBreakBlocks()
 	{
 		Scene.New();
+		Text moves = Scene.Ui<Text>("Moves", null);
+		moves.gameObject.AddComponent<MissionInfo>().isMission = false;
+		MissionInfo levelInfo = Scene.Ui<Text>("Level", null).gameObject.AddComponent<MissionInfo>();
+		levelInfo.isMission = levelInfo.needEndValue = false;
+		levelInfo.langKeyHeader = "levelNumber";
 		GamePlay game = Scene.Level(92);
 		Item above = Scene.Stone(6, 6);
+		Assert.Equal("LEVEL 92", levelInfo.GetComponent<Text>().text);
 
 		Scene.Tap(2, 6, 2, 5);	// the rocket goes right and clears column 6
 		Assert.True(game.curLevelScore >= 70);
@@ -140,6 +147,7 @@ public class PlayTests
 		Scene.Tap(1, 1, 1, 1);	// a rocket clears row 1, and the block below breaks
 		Assert.Equal(SquareType.Normal, Map.Instance.GetSquare(0, 0).type);
 		Assert.Equal(2, game.levelData.limitAmount);
+		Assert.Equal("2/5", moves.text);
 		for (int row = 0; row < Map.maxRow; row++)
 			for (int col = 0; col < Map.maxCol; col++)
 				Assert.Equal(new Vector3(col, row, 0f), Scene.Stone(row, col).gameObject.transform.localPosition);
@@ -193,8 +201,8 @@ public class PlayTests
 		BtnClick buy = Scene.Button("BuyTime", BtnType.buy_moves);
 		ShopArticleParams article = buy.gameObject.AddComponent<ShopArticleParams>();
 		article.storeSKU = "MoveAmount";
-		article.storeSKUprice = "100";
 		article.countGoods = 30;
+		Scene.Frames(1);
 		buy.Clicked();
 		Assert.Equal(30f, game.gameOverTime);
 		Assert.Equal(GameState.Playing, game.currentState);

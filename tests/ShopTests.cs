@@ -41,7 +41,7 @@ public class ShopTests
 		Image toolImage = Scene.Add<Image>("ImageTool", "Untagged", window);
 		window.AddComponent<WindowBuyCharge>();
 		BtnClick buy = Scene.Button("BuyCharge", BtnType.buy_charges, window);
-		ShopArticleParams article = Article(buy, "ToolCharge", "200");
+		Article(buy, "ToolCharge");
 		Image[] digits = PriceDigits(window);
 		Scene.Frames(1);
 		Assert.Same(icon.sprite, toolImage.sprite);
@@ -49,9 +49,10 @@ public class ShopTests
 		Assert.Equal("ui_6", digits[1].sprite.name);
 		Assert.Equal("ui_2", digits[2].sprite.name);
 
+		Scene.Player.gold = 61;	// the price shown is the price paid
 		buy.Clicked();
 		Assert.True(Scene.Requested("DialogNotGold"));
-		article.storeSKUprice = "62";
+		Scene.Player.gold = 150;
 		buy.Clicked();
 		Assert.True(tool.GetComponent<DragTool>().GetSmithTool().ToolCharged());
 		Assert.Equal("1", count.text);
