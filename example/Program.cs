@@ -4,6 +4,7 @@
 using System;
 using System.IO;
 using UnityEngine;
+using UnityEngine.UI;
 
 static class Program
 {
@@ -41,6 +42,13 @@ static class Program
 		GameObject canvas = new GameObject("Canvas");
 		canvas.AddComponent<RectTransform>();
 		canvas.tag = "UICanvas";
+		for (int i = 1; i <= 2; i++)	// the picture's pieces, for an openPic level
+		{
+			GameObject piece = new GameObject("PicturePart" + i);
+			piece.transform.SetParent(canvas.transform);
+			piece.AddComponent<Image>();
+			piece.AddComponent<ItemPart>().partInGame = true;
+		}
 		GameObject field = new GameObject("GamePole");
 		field.tag = "GameController";
 		field.AddComponent<GamePlay>();
@@ -81,6 +89,13 @@ static class Program
 		}
 		Console.WriteLine("   0 1 2 3 4 5 6");
 		string limit = game.levelData.mode == GameLimit.MoveLimit ? "moves left " + game.levelData.limitAmount : "time left " + (int)game.gameOverTime;
+		if (game.levelData.type == GameType.openPic)
+		{
+			foreach (ItemPart part in UnityEngine.Object.FindObjectsOfType<ItemPart>())
+			{
+				Console.WriteLine(part.name + (part.partInGame ? ": row " + part.row + ", col " + part.col : ": open"));
+			}
+		}
 		Console.WriteLine("Score " + game.curLevelScore + ", " + limit + ", " + game.currentState);
 	}
 

@@ -21,6 +21,7 @@ public class GamePlay : MonoBehaviour
 	[HideInInspector] public GameState currentState = GameState.Playing;
 
 	List<Mission> listMissions = new List<Mission>();	// ход выполнения миссий
+	Dictionary<ItemPart, Item> partStones = new Dictionary<ItemPart, Item>();	// части картинки и их камни
 	bool boardChanged = false;
 	int shownScore = 0;
 	GameObject teachPanel;
@@ -60,6 +61,19 @@ public class GamePlay : MonoBehaviour
 				if (info.isMission && info.typeMission == request.type)
 				{
 					info.curMission = mission;
+				}
+			}
+		}
+
+		// части картинки встают на камни верхнего ряда, слева направо
+		if (levelData.type == GameType.openPic)
+		{
+			foreach (ItemPart part in FindObjectsOfType<ItemPart>())
+			{
+				if (part.partInGame)
+				{
+					part.setCoordinates(Map.maxRow - 1, partStones.Count);
+					partStones[part] = part.getItemPartStone();
 				}
 			}
 		}
@@ -264,6 +278,11 @@ public class GamePlay : MonoBehaviour
 
 	void BoardSettled()
 	{
+		if (MoveParts())
+		{
+			BoardChanged();
+			return;
+		}
 		PrintInfo();
 		if (listMissions.TrueForAll(m => m.completed))
 		{
@@ -277,6 +296,30 @@ public class GamePlay : MonoBehaviour
 		{
 			BlockInput(false);
 		}
+	}
+
+	// Части картинки едут со своими камнями; на нижнем ряду часть открывается.
+	// Возвращает, открылась ли часть
+	bool MoveParts()
+	{
+		bool opened = false;
+		foreach (ItemPart part in new List<ItemPart>(partStones.Keys))
+		{
+			if (!partStones[part].gameObject)
+			{
+				partStones[part] = part.getItemPartStone();
+			}
+			part.setCoordinates(partStones[part].staySquare);
+			if (part.isLowRow())
+			{
+				part.openPicture();
+				AddMission(MissionType.parts);
+				part.partInGame = false;
+				partStones.Remove(part);
+				opened = true;
+			}
+		}
+		return opened;
 	}
 
 	void Win()

@@ -190,7 +190,7 @@ public class MapTests
 		Assert.False(Scene.Active(balance.buyStars));
 
 		Scene.New();
-		TaskWindow picture = new TaskWindow(93);
+		TaskWindow picture = new TaskWindow(3);
 		Assert.True(Scene.Active(picture.panels[1]));
 		Assert.False(Scene.Active(picture.panels[0]) || Scene.Active(picture.buyStars));
 

@@ -159,12 +159,9 @@ public class PlayTests
 	{
 		Scene.New();
 		SmithTool pick = new SmithTool(ToolType.pick);
-		Scene.Player.activeTools.Add(pick);
-		GameObject toolObject = Scene.Ui<Animator>("ToolPick", null).gameObject;
-		DragTool tool = toolObject.AddComponent<DragTool>();
-		Text count = Scene.Ui<Text>("Count", toolObject);
-		RedLine line = Scene.Ui<RedLine>("Line", toolObject, 0f);
-		line.typeLine = 2;
+		DragTool tool = Scene.Pick(pick);
+		Text count = tool.gameObject.GetComponentInChildren<Text>();
+		RedLine line = tool.GetRedLineObj();
 		GamePlay game = Scene.Level(92);
 
 		Scene.Tap(3, 3, 3, 3);
@@ -174,8 +171,7 @@ public class PlayTests
 		pick.BuyCharge(1);
 		int score = game.curLevelScore;
 		Item stone = Scene.Stone(6, 0);
-		tool.OnEndDrag(new PointerEventData { position = Camera.main.WorldToScreenPoint(new Vector3(0f, 6f)) });
-		Scene.Settle();
+		Scene.DropTool(tool, 6, 0);
 
 		Assert.False(stone.gameObject);
 		Assert.True(game.curLevelScore >= score + 10);
@@ -238,17 +234,37 @@ public class PlayTests
 	}
 
 	[Fact]
-	public void AnItemPartFindsItsStone()
+	public void PicturePartsRideTheirStonesDownOpenAndWin()
 	{
 		Scene.New();
-		Scene.Level(92);
-		ItemPart part = Scene.Add<Image>("Part").gameObject.AddComponent<ItemPart>();
-		Assert.True(part.zeroCoordinates());
+		SmithTool pick = new SmithTool(ToolType.pick);
+		DragTool tool = Scene.Pick(pick);
+		ItemPart[] parts = new ItemPart[2];
+		for (int i = 0; i < 2; i++)
+		{
+			parts[i] = Scene.Add<Image>("Part" + i).gameObject.AddComponent<ItemPart>();
+			parts[i].partInGame = true;
+		}
+		Text partsInfo = Scene.Ui<Text>("PartsInfo", null);
+		partsInfo.gameObject.AddComponent<MissionInfo>().typeMission = MissionType.parts;
+		GamePlay game = Scene.Level(3);
+		Assert.True(parts[0].equalCoordinates(6, 0) && parts[1].equalCoordinates(6, 1));
 
-		part.setCoordinates(Map.Instance.GetSquare(3, 3));
-		Assert.True(part.equalCoordinates(3, 3));
-		Assert.Equal(ItemType.bomb, part.getItemPartStone().type);
-		part.openPicture();
-		Assert.Equal(255f, part.GetComponent<Image>().color.a);
+		for (int i = 0; i < 2; i++)
+		{
+			for (int drops = 0; parts[i].partInGame; drops++)
+			{
+				Assert.True(drops < 20, "the part does not come down");
+				Item stone = parts[i].getItemPartStone();
+				Square square = stone.staySquare;
+				pick.BuyCharge(1);
+				Scene.DropTool(tool, parts[i].row - 1, parts[i].col);	// the stone under the part goes
+				// the part rides its stone down, or takes the stone on its square when its own went too
+				Assert.Same(stone.gameObject ? stone : square.item, parts[i].getItemPartStone());
+			}
+			Assert.Equal(255f, parts[i].GetComponent<Image>().color.a);
+			Assert.Equal((i + 1) + "/2", partsInfo.text);
+			Assert.Equal(i == 0 ? GameState.Playing : GameState.Win, game.currentState);
+		}
 	}
 }

@@ -1,5 +1,7 @@
 using System.IO;
 using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -73,6 +75,23 @@ static class Scene
 			Assert.True(i < 5000, "the board does not settle");
 			PlayerLoop.Frame();
 		}
+	}
+
+	// A pick on the game screen, with its charge count and red line, and the player's pick.
+	public static DragTool Pick(SmithTool pick)
+	{
+		Player.activeTools.Add(pick);
+		GameObject go = Ui<Animator>("ToolPick", null).gameObject;
+		Ui<Text>("Count", go);
+		Ui<RedLine>("Line", go, 0f).typeLine = 2;
+		return go.AddComponent<DragTool>();
+	}
+
+	// The tool dropped on a stone, then frames until the board settles.
+	public static void DropTool(DragTool tool, int row, int col)
+	{
+		tool.OnEndDrag(new PointerEventData { position = Camera.main.WorldToScreenPoint(new Vector3(col, row)) });
+		Settle();
 	}
 
 	public static Item Stone(int row, int col) { return Map.Instance.GetSquare(row, col).item; }
