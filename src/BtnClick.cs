@@ -271,7 +271,7 @@ public class BtnClick : MonoBehaviour
                 }
                 else if (gameObject.name.IndexOf("ButtonX_TimeLevelDialog") > -1)
                 {
-                    CloseWindow("CanvasUIDialogPause");
+                    CloseWindow("CanvasUIDialogTimeLevel");
                 }
                 else if (gameObject.name.IndexOf("ButtonX_NotMatch3Dialog") > -1)
                 {

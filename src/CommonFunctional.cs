@@ -310,6 +310,7 @@ public static class CommonFunctional
 			for(int i = 0; i < numObjects; i++)
 			{
 				int currentInt = numArray[i];
+				imArray[i].enabled = true;	// цифру могла скрыть прежняя, более короткая цена
 				if (currentInt > 9)
 					imArray[i].enabled = false;
 				else
@@ -335,6 +336,7 @@ public static class CommonFunctional
 			for(int i = 0; i < numObjects; i++)
 			{
 				int currentInt = numArray[i];
+				imArray[i].enabled = true;	// цифру могла скрыть прежняя, более короткая цена
 				if (currentInt > 9)
 					imArray[i].enabled = false;
 				else

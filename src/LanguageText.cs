@@ -94,6 +94,7 @@ public class LanguageText
 		dictTranslate.Add(SystemLanguage.English, "Not enough stars");
 		dictTranslate.Add(SystemLanguage.German, "Nicht genug Sterne");
 		dictTranslate.Add(SystemLanguage.Spanish, "No hay suficientes estrellas");
+		dictTranslate.Add(SystemLanguage.French, "Pas assez d'étoiles");
 		langStrings.Add(strKey, dictTranslate);
 
 		//КУПИТЬ ЗВЁЗДЫ
@@ -212,6 +213,8 @@ public class LanguageText
 		dictTranslate.Add(SystemLanguage.Russian, "ОТЛИЧНО");
 		dictTranslate.Add(SystemLanguage.English, "GOOD");
 		dictTranslate.Add(SystemLanguage.German, "GUT");
+		dictTranslate.Add(SystemLanguage.Spanish, "BIEN");
+		dictTranslate.Add(SystemLanguage.French, "BIEN");
 		langStrings.Add(strKey, dictTranslate);
 
 		//ПРЕВОСХОДНО
@@ -220,6 +223,8 @@ public class LanguageText
 		dictTranslate.Add(SystemLanguage.Russian, "ПРЕВОСХОДНО");
 		dictTranslate.Add(SystemLanguage.English, "PERFECT");
 		dictTranslate.Add(SystemLanguage.German, "PERFEKT");
+		dictTranslate.Add(SystemLanguage.Spanish, "PERFECTO");
+		dictTranslate.Add(SystemLanguage.French, "PARFAIT");
 		langStrings.Add(strKey, dictTranslate);
 
 		//ПОБЕДА!
@@ -228,6 +233,8 @@ public class LanguageText
 		dictTranslate.Add(SystemLanguage.Russian, "ПОБЕДА!");
 		dictTranslate.Add(SystemLanguage.English, "VICTORY!");
 		dictTranslate.Add(SystemLanguage.German, "VICTORIA!");
+		dictTranslate.Add(SystemLanguage.Spanish, "¡VICTORIA!");
+		dictTranslate.Add(SystemLanguage.French, "VICTOIRE !");
 		langStrings.Add(strKey, dictTranslate);
 
 		//УРОВЕНЬ (перед номером уровня)

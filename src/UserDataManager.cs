@@ -37,9 +37,10 @@ public class UserDataManager
         if (File.Exists(pathFile))
         {
             BinaryFormatter converter = new BinaryFormatter();
-            FileStream fs = File.Open(pathFile, FileMode.Open);
-            playerData = (PlayerData)converter.Deserialize(fs);
-            fs.Close();
+            using (FileStream fs = File.Open(pathFile, FileMode.Open))
+            {
+                playerData = (PlayerData)converter.Deserialize(fs);
+            }
 
             return true;
         }

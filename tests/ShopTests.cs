@@ -48,6 +48,9 @@ public class ShopTests
 		Assert.False(digits[0].enabled);
 		Assert.Equal("ui_6", digits[1].sprite.name);
 		Assert.Equal("ui_2", digits[2].sprite.name);
+		CommonFunctional.SetImageNumber(digits[0].transform.parent.gameObject, "1250", "ui_sprites", "Image");	// a longer price shows every digit
+		Assert.True(digits[0].enabled && digits[3].enabled);
+		Assert.Equal("ui_0", digits[3].sprite.name);
 
 		Scene.Player.gold = 61;	// the price shown is the price paid
 		buy.Clicked();
@@ -157,7 +160,7 @@ public class ShopTests
 		Scene.New();
 		string[,] closes = {
 			{ "ButtonX_Shop", "CanvasUIShop" }, { "ButtonX_Task", "CanvasUIWinTask" }, { "ButtonX_NotGoldDialog", "CanvasUINotGold" },
-			{ "ButtonX_BuyCharge", "CanvasUIBuyCharge" }, { "ButtonX_PauseDialog", "CanvasUIDialogPause" }, { "ButtonX_TimeLevelDialog", "CanvasUIDialogPause" },
+			{ "ButtonX_BuyCharge", "CanvasUIBuyCharge" }, { "ButtonX_PauseDialog", "CanvasUIDialogPause" }, { "ButtonX_TimeLevelDialog", "CanvasUIDialogTimeLevel" },
 			{ "ButtonX_NotMatch3Dialog", "CanvasUIDialogNotMatch3" }, { "ButtonX_ComingSoonDialog", "CanvasUIDialogComingSoon" },
 			{ "ButtonX_MindBreakerDialog", "CanvasUIDialogMindBreaker" }, { "ButtonX_RatingDialog", "CanvasUIDialogRatingApp" },
 			{ "ButtonX_ConfigDialog", "CanvasUIDialogConfig" },

@@ -19,6 +19,7 @@ namespace UnityWindowsSerializer
    }
    catch(System.Exception)
    {
+    throw; // caller must know the save failed
    }
   }
   
