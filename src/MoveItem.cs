@@ -18,48 +18,48 @@ public class MoveItem : MonoBehaviour
 
 	private void Start()
 	{
-		this.destinationPosition = base.transform.position;
-		this.curItem = base.gameObject.GetComponent<ItemObject>().itemScript;
-		this.position = base.transform.position;
+		destinationPosition = transform.position;
+		curItem = gameObject.GetComponent<ItemObject>().itemScript;
+		position = transform.position;
 	}
 
 	public void OnSelect()
 	{
-		if (GamePlay.Instance.selectedItem != this.curItem && !GamePlay.Instance.isBlockedInput)
+		if (GamePlay.Instance.selectedItem != curItem && !GamePlay.Instance.isBlockedInput)
 		{
 			if (GamePlay.Instance.selectedItem != null)
 			{
-				int col = GamePlay.Instance.selectedItem.staySquare.col;
-				int row = GamePlay.Instance.selectedItem.staySquare.row;
-				int col2 = this.curItem.staySquare.col;
-				int row2 = this.curItem.staySquare.row;
-				if ((Mathf.Abs(col - col2) == 1 && Mathf.Abs(row - row2) == 0) || (Mathf.Abs(col - col2) == 0 && Mathf.Abs(row - row2) == 1))
+				int selectedCol = GamePlay.Instance.selectedItem.staySquare.col;
+				int selectedRow = GamePlay.Instance.selectedItem.staySquare.row;
+				int itemCol = curItem.staySquare.col;
+				int itemRow = curItem.staySquare.row;
+				if ((Mathf.Abs(selectedCol - itemCol) == 1 && Mathf.Abs(selectedRow - itemRow) == 0) || (Mathf.Abs(selectedCol - itemCol) == 0 && Mathf.Abs(selectedRow - itemRow) == 1))
 				{
-					Vector2 zero = Vector2.zero;
-					if (row - row2 > 0)
+					Vector2 direction = Vector2.zero;
+					if (selectedRow - itemRow > 0)
 					{
-						zero = Vector2.up;
+						direction = Vector2.up;
 					}
-					else if (row - row2 < 0)
+					else if (selectedRow - itemRow < 0)
 					{
-						zero = -1f * Vector2.up;
+						direction = -1f * Vector2.up;
 					}
-					else if (col - col2 > 0)
+					else if (selectedCol - itemCol > 0)
 					{
-						zero = Vector2.right;
+						direction = Vector2.right;
 					}
-					else if (col - col2 < 0)
+					else if (selectedCol - itemCol < 0)
 					{
-						zero = -1f * Vector2.right;
+						direction = -1f * Vector2.right;
 					}
 					if (CommonFunctional.GetTeachModeStatus(true))
 					{
-						if (this.curItem != GamePlay.Instance.teachMode.mobileItem || !(zero == GamePlay.Instance.teachMode.itemMoveDirection))
+						if (curItem != GamePlay.Instance.teachMode.mobileItem || direction != GamePlay.Instance.teachMode.itemMoveDirection)
 						{
 							return;
 						}
 					}
-					this.curItem.Swap(zero);
+					curItem.Swap(direction);
 					return;
 				}
 			}
@@ -67,13 +67,13 @@ public class MoveItem : MonoBehaviour
 			{
 				GamePlay.Instance.selectedItem.UnSelectItem();
 			}
-			this.curItem.SelectItem();
-			GamePlay.Instance.selectedItem = this.curItem;
-			this.position = base.transform.position;
+			curItem.SelectItem();
+			GamePlay.Instance.selectedItem = curItem;
+			position = transform.position;
 		}
-		else if (GamePlay.Instance.selectedItem == this.curItem && !GamePlay.Instance.isBlockedInput && Map.Instance.listBombTypes.Contains(this.curItem.type))
+		else if (GamePlay.Instance.selectedItem == curItem && !GamePlay.Instance.isBlockedInput && Map.Instance.listBombTypes.Contains(curItem.type))
 		{
-			Map.Instance.listMovedBombItems.Add(this.curItem);
+			Map.Instance.listMovedBombItems.Add(curItem);
 			Map.Instance.CheckCombine();
 			GamePlay.Instance.levelData.MoveIncrement();
 			RedLine redLine = GamePlay.Instance.redLinesList.Find((RedLine obj) => obj.typeLine == 0);
@@ -86,40 +86,40 @@ public class MoveItem : MonoBehaviour
 
 	public void OnDrag()
 	{
-		if (GamePlay.Instance.selectedItem == this.curItem && !GamePlay.Instance.isBlockedInput)
+		if (GamePlay.Instance.selectedItem == curItem && !GamePlay.Instance.isBlockedInput)
 		{
-			Vector2 vector = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-			this.destinationPosition = vector;
-			if (Mathf.Abs(this.position.x - this.destinationPosition.x) > 0.5f || Mathf.Abs(this.position.y - this.destinationPosition.y) > 0.5f)
+			Vector2 worldPoint = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+			destinationPosition = worldPoint;
+			if (Mathf.Abs(position.x - destinationPosition.x) > 0.5f || Mathf.Abs(position.y - destinationPosition.y) > 0.5f)
 			{
-				Vector2 zero = Vector2.zero;
-				if (Mathf.Abs(vector.y - this.position.y) < Mathf.Abs(vector.x - this.position.x))
+				Vector2 direction = Vector2.zero;
+				if (Mathf.Abs(worldPoint.y - position.y) < Mathf.Abs(worldPoint.x - position.x))
 				{
-					if (this.position.x < vector.x)
+					if (position.x < worldPoint.x)
 					{
-						zero = Vector2.right;
+						direction = Vector2.right;
 					}
 					else
 					{
-						zero = -1f * Vector2.right;
+						direction = -1f * Vector2.right;
 					}
 				}
-				else if (this.position.y < vector.y)
+				else if (position.y < worldPoint.y)
 				{
-					zero = Vector2.up;
+					direction = Vector2.up;
 				}
 				else
 				{
-					zero = -1f * Vector2.up;
+					direction = -1f * Vector2.up;
 				}
 				if (CommonFunctional.GetTeachModeStatus(true))
 				{
-					if (this.curItem != GamePlay.Instance.teachMode.mobileItem || !(zero == GamePlay.Instance.teachMode.itemMoveDirection))
+					if (curItem != GamePlay.Instance.teachMode.mobileItem || direction != GamePlay.Instance.teachMode.itemMoveDirection)
 					{
 						return;
 					}
 				}
-				this.curItem.Swap(zero);
+				curItem.Swap(direction);
 			}
 		}
 	}
