@@ -86,7 +86,7 @@ public class ConfigDataManager
 	}
 
 	// get bonus priority status
-	public ToolPriorityStoneStatus GetStoneProirity(ToolType toolType, ItemType itemType)
+	public ToolPriorityStoneStatus GetStonePriority(ToolType toolType, ItemType itemType)
 	{
 		Dictionary<ItemType, ToolPriorityStoneStatus> itemTable = new Dictionary<ItemType, ToolPriorityStoneStatus>();
 		switch (toolType)

@@ -251,7 +251,7 @@ public class GamePlay : MonoBehaviour
 		foreach (DragTool tool in FindObjectsOfType<DragTool>())
 		{
 			SmithTool smithTool = tool.GetSmithTool();
-			ToolPriorityStoneStatus priority = config.GetStoneProirity(tool.toolType, itemType);
+			ToolPriorityStoneStatus priority = config.GetStonePriority(tool.toolType, itemType);
 			if (smithTool == null || priority == ToolPriorityStoneStatus.stone0)
 			{
 				continue;

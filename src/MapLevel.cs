@@ -54,15 +54,15 @@ public class MapLevel : MonoBehaviour {
 				}
 				Debug.Log(string.Empty + ControlGame.Instance.playerData.listLevels.Count);
 				ControlGame.Instance.playerData.listItems.Add("weapons_pick1");
-				ToolType et = ToolType.pick;
-				string arttExt = et.ToString();
+				ToolType toolType = ToolType.pick;
+				string toolName = toolType.ToString();
 				ToolUpdateLevel lvl = ToolUpdateLevel.lvl1;
-				SmithTool tmpSmithTool = new SmithTool(et, arttExt, lvl);
+				SmithTool tmpSmithTool = new SmithTool(toolType, toolName, lvl);
 				ControlGame.Instance.userDataManager.playerData.activeTools.Add(tmpSmithTool);
 
-				et = ToolType.hammer;
-				arttExt = et.ToString();
-				tmpSmithTool = new SmithTool(et, arttExt, lvl);
+				toolType = ToolType.hammer;
+				toolName = toolType.ToString();
+				tmpSmithTool = new SmithTool(toolType, toolName, lvl);
 				ControlGame.Instance.userDataManager.playerData.activeTools.Add(tmpSmithTool);
 
 				ControlGame.Instance.playerData.listItems.Add("weapons_sword1");

@@ -17,9 +17,9 @@ public class WindowConfig : MonoBehaviour {
 				tg.isOn = !ControlGame.Instance.playerData.sfxOn;
 			}else if(param.name.IndexOf("ToggleLang") > -1)
 			{
-				string buffEtxt = param.name.Replace("ToggleLang", string.Empty).Trim();
-				SystemLanguage stl = CommonFunctional.GetLanguageByName(buffEtxt);				
-				if( stl == ControlGame.Instance.playerData.langName)
+				string langCode = param.name.Replace("ToggleLang", string.Empty).Trim();
+				SystemLanguage lng = CommonFunctional.GetLanguageByName(langCode);				
+				if( lng == ControlGame.Instance.playerData.langName)
 				{
 					tg.isOn = true;
 				}

@@ -26,10 +26,10 @@ public class WindowCreatedItem : MonoBehaviour {
 			isTool = true;
 
 			int indexTool = listTool.FindIndex( obj => obj == itemName);
-			ToolType et = (ToolType)indexTool;
-			string arttExt = et.ToString();
+			ToolType toolType = (ToolType)indexTool;
+			string toolName = toolType.ToString();
 			ToolUpdateLevel lvl = ToolUpdateLevel.lvl1;
-			SmithTool tmpSmithTool = new SmithTool(et, arttExt, lvl);
+			SmithTool tmpSmithTool = new SmithTool(toolType, toolName, lvl);
 			if( !ControlGame.Instance.userDataManager.playerData.activeTools.Contains(tmpSmithTool))
 			{
 				ControlGame.Instance.userDataManager.playerData.activeTools.Add(tmpSmithTool);

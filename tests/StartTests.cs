@@ -138,8 +138,8 @@ public class StartTests
 		Assert.Equal(50, config.GetParameterInt("StarPrice"));
 		Assert.Equal(45f, config.GetParameterFloat("MaxGoldBonus"));
 		Assert.Equal(string.Empty, config.GetParameterString("itemNameCode"));
-		Assert.Equal(ToolPriorityStoneStatus.stone1, config.GetStoneProirity(ToolType.hammer, ItemType.blue));
-		Assert.Equal(ToolPriorityStoneStatus.stone0, config.GetStoneProirity(ToolType.pick, ItemType.purple));
+		Assert.Equal(ToolPriorityStoneStatus.stone1, config.GetStonePriority(ToolType.hammer, ItemType.blue));
+		Assert.Equal(ToolPriorityStoneStatus.stone0, config.GetStonePriority(ToolType.pick, ItemType.purple));
 		Assert.Equal(1.7f, config.tableValueStonePriority[ToolPriorityStoneStatus.stone3][ToolUpdateLevel.lvl3]);
 
 		SmithTool tool = new SmithTool(ToolType.showel);
