@@ -119,7 +119,6 @@ public class MissionInfo : MonoBehaviour {
     /// </summary>
     private int getEndValue()
     {
-        string txt = string.Empty;
         int num = 0;
         if (isMission)
         {
@@ -131,13 +130,11 @@ public class MissionInfo : MonoBehaviour {
         }
         else if (GamePlay.Instance.levelData.mode == GameLimit.MoveLimit)
         {
-            txt = GamePlay.Instance.levelData.allAmount.ToString();
             num = GamePlay.Instance.levelData.allAmount;
         }
         else
         {
             int timeBeginOffset = ControlGame.Instance.configDataManager.GetParameterInt("TimeBeginOffset");
-            txt = "" + (GamePlay.Instance.levelData.allAmount + timeBeginOffset);
             num = GamePlay.Instance.levelData.allAmount + timeBeginOffset;
         }
 

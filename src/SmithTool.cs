@@ -57,9 +57,7 @@ public class SmithTool
 
     public float PercentCharged()
     {
-        float pc = toolPowerCur;
-
-        return pc;
+        return toolPowerCur;
     }
 
     /// <summary>

@@ -27,7 +27,7 @@ public class TeachMode {
     public List<TeachModeStep> listStepsTeachMode = new List<TeachModeStep>();
 
     //Временные данные шага "учебника"    
-    int[] map = new int[7*7];
+    int[] map = new int[Map.maxRow * Map.maxCol];
     /// <summary>
     /// These parse buffers are fields, so a step that omits its TEXT or MAP content keeps the
     /// previous step's values.
@@ -116,7 +116,7 @@ public class TeachMode {
                             string[] lineArr2 = curLayoutLine.Split(new string[] { " " }, StringSplitOptions.RemoveEmptyEntries);
                             for (int j = 0; j < lineArr2.Length; j++)
                             {
-                                map[i * Map.maxRow + j] = int.Parse(lineArr2[j].Trim());
+                                map[i * Map.maxCol + j] = int.Parse(lineArr2[j].Trim());
                             }
                         }
                     }
@@ -149,12 +149,10 @@ public class TeachMode {
                         {
                             string parts = curLayoutLine.Replace("UIARROWDIRECTION", string.Empty).Trim();
                             string[] partsArray = parts.Split(new string[] { "/" }, StringSplitOptions.RemoveEmptyEntries);
-                            int x = 0;
-                            int y = 0;
                             // x and y scale the arrow's offset by the anchor's size, and z is the
                             // arrow's rotation in degrees. All three must be whole numbers.
-                            x = System.Convert.ToInt32(partsArray[0]);
-                            y = System.Convert.ToInt32(partsArray[1]);
+                            int x = System.Convert.ToInt32(partsArray[0]);
+                            int y = System.Convert.ToInt32(partsArray[1]);
                             int z = System.Convert.ToInt32(partsArray[2]);
                             uiArrowDirection = new Vector3(x, y, z);
                         }
