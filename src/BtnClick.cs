@@ -291,8 +291,8 @@ public class BtnClick : MonoBehaviour
                 }
                 else if (gameObject.name.IndexOf("ButtonContinue_RatingDialog") > -1)
                 {
-                    string appId = "https://play.google.com/store/apps/details?id=YOUR_APP_ID";
-                    Application.OpenURL(appId);
+                    string appUrl = "https://play.google.com/store/apps/details?id=YOUR_APP_ID";
+                    Application.OpenURL(appUrl);
                     CloseWindow("CanvasUIDialogRatingApp");
                 }
                 else if (gameObject.name.IndexOf("ButtonX_ConfigDialog") > -1)
